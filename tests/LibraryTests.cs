@@ -47,7 +47,7 @@ namespace UApplication.General.Tests
             Assert.Equal("z", list[2]);
 
             list.Delete(0);
-            list.Delete(5);
+            list.Delete(2);
             Assert.Equal(2, list.Count);
             Assert.Equal("b", list[0]);
 
